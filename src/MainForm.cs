@@ -106,8 +106,7 @@ namespace ImageViewer
 				if (len == 0)
 					continue;
 				byte[] data = new byte[len];
-				// Only len - 1 bytes are copied, so the last byte of each entry buffer stays zero.
-				Array.Copy(file, currentstart, data, 0, len - 1);
+				Array.Copy(file, currentstart, data, 0, len);
 				// index keeps the slot position in the length table so SaveXLD can put the entry
 				// back in the same slot.
 				prefoundfiles.Add(new XLDInfo{index = i, offset = currentstart, data = data});
@@ -129,12 +128,12 @@ namespace ImageViewer
 			Array.Reverse(BMHD, 2, 2);
 			width = BitConverter.ToUInt16(BMHD, 0);
 			ushort height = BitConverter.ToUInt16(BMHD, 2);
-			// Byte 9 is read as the bitplane count and byte 10 as the compression flag; a value of
-			// 2 in byte 9 enables the transparent index.
-			byte bitplanes = BMHD[9];
+			// Byte 9 is the masking and byte 10 the compression flag; a masking of 2 enables the
+			// transparent index in bytes 12-13.
+			byte masking = BMHD[9];
 			byte compression = BMHD[10];
-			Array.Reverse(BMHD, 11, 2);
-			ushort tid = BitConverter.ToUInt16(BMHD, 11);
+			Array.Reverse(BMHD, 12, 2);
+			ushort tid = BitConverter.ToUInt16(BMHD, 12);
 
 			palette = GetProperty(ilbm, "CMAP");
 
@@ -142,7 +141,7 @@ namespace ImageViewer
 			byte[] image = GetProperty(ilbm, "BODY");
 			if (compression == 1)
 				image = Decompress(image);
-			if (bitplanes == 2)
+			if (masking == 2)
 				transparent = Convert.ToInt32(tid);
 			else
 				transparent = -1; // won't show
@@ -223,9 +222,8 @@ namespace ImageViewer
 		{
 			List<Color> palette = new List<Color>(256);
 			for (int i = 0; i < pal.Length; i += 3) {
-				// tid is compared with the byte offset i, not with the colour number, so only
-				// multiples of 3 can ever match.
-				if (i == tid) {
+				// tid is a colour number; colour n starts at byte 3n.
+				if (i / 3 == tid) {
 					palette.Add(Color.Transparent);
 					continue;
 				}
@@ -451,6 +449,14 @@ namespace ImageViewer
 						int? index = ic.index;
 						if (index != null)
 							datum[index.Value] = ic.OriginalImageData;
+					}
+				}
+				else if (o is SoundControl) {
+					var ic = o as SoundControl;
+					if (ic.SourceFile == src) {
+						int? index = ic.index;
+						if (index != null)
+							datum[index.Value] = ic.OriginalData;
 					}
 				}
 				else if (o is PaletteControl) {

@@ -36,6 +36,7 @@ namespace ImageViewer
 			label7.Text = SourceFile.Name + (index.HasValue ? ": " + index : "");
 			button2.Text = Program.Language.Export;
 			button1.Text = Program.Language.Import;
+			openFileDialog1.Filter = saveFileDialog1.Filter = Program.Language.PaletteControlFileFilter;
 		}
 		
 		/// <summary>
@@ -89,7 +90,7 @@ namespace ImageViewer
 							if (colorDialog1.ShowDialog() == DialogResult.OK) {
 								color.BackColor = colorDialog1.Color;
 								ColorPalette[cindex] = colorDialog1.Color;
-								SetColor(Palette, cindex, colorDialog1.Color);
+								SetColor(Palette, cindex * 3, colorDialog1.Color);
 							}
 						};
 						panel1.Controls.Add(color);
