@@ -29,9 +29,8 @@ namespace ImageViewer
 		public static void Save()
 		{
 			XmlSerializer xsr = new XmlSerializer(typeof(Config));
-			TextWriter w = new StreamWriter(ConfigPath);
-			xsr.Serialize(w, Program.Config);
-			w.Close();
+			using (TextWriter w = new StreamWriter(ConfigPath))
+				xsr.Serialize(w, Program.Config);
 		}
 		
 		public static void Load()
@@ -39,9 +38,8 @@ namespace ImageViewer
 			// With no file, Program.Config keeps whatever value it already had.
 			if (File.Exists(ConfigPath)) {
 				XmlSerializer xsr = new XmlSerializer(typeof(Config));
-				TextReader r = new StreamReader(ConfigPath);
-				Program.Config = xsr.Deserialize(r) as Config;
-				r.Close();
+				using (TextReader r = new StreamReader(ConfigPath))
+					Program.Config = xsr.Deserialize(r) as Config;
 			}
 		}
 	}

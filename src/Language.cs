@@ -159,9 +159,8 @@ namespace ImageViewer
 			// With no lang.xml, the built-in English defaults stay in use.
 			if (System.IO.File.Exists(LanguagePath)) {
 				XmlSerializer xsr = new XmlSerializer(typeof(Language));
-				TextReader r = new StreamReader(LanguagePath);
-				Program.Language = xsr.Deserialize(r) as Language;
-				r.Close();
+				using (TextReader r = new StreamReader(LanguagePath))
+					Program.Language = xsr.Deserialize(r) as Language;
 			}
 		}
 	}

@@ -98,7 +98,7 @@ namespace ImageViewer
 			for (int i = 0; i < list.Count; i++) {
 				// A length table that claims more data than the file holds stops the walk here
 				// instead of reading past the end.
-				if (currentstart >= file.Length)
+				if (list[i] > file.Length - currentstart)
 					break;
 				int len = list[i];
 				// Zero-length slots take no space in the data area, so the offset is not advanced
@@ -329,7 +329,7 @@ namespace ImageViewer
 								else if (type == ContentType.RawPCMSound) {
 									AddSoundEntry(filenames, index, offset, entry, type);
 								}
-								else if (type == ContentType.Palette && ((entry.Length - 1) % 3 != 0)) {
+								else if (type == ContentType.Palette && entry.Length % 3 == 0) {
 									AddPaletteEntry(filenames, index, offset, entry);
 								}
 								else {
@@ -502,7 +502,7 @@ namespace ImageViewer
 				nfilenamemask = Interaction.InputBox(String.Format(Program.Language.EnterMaskText, Environment.NewLine), Program.Language.EnterMaskCaption, mask, -1, -1);
 				if (nfilenamemask.Length == 0)
 					return;	//probably on purpose, no need to bug user
-				nfilenamemask = Path.Combine(folderBrowserDialog1.SelectedPath, nfilenamemask);
+				nfilenamemask = Path.Combine(folderBrowserDialog1.SelectedPath.Replace("{", "{{").Replace("}", "}}"), nfilenamemask);
 				// A mask that names only a folder is rejected and shown again with the combined
 				// path so the user can add a file part.
 				if (Path.GetFileName(nfilenamemask).Length == 0) {	//shows when no file is specified

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.IO;
+using System.Linq;
 
 namespace ImageViewer
 {
@@ -68,6 +69,8 @@ namespace ImageViewer
 		
 		public void Reload()
 		{
+			foreach (Control swatch in panel1.Controls.Cast<Control>().ToArray())
+				swatch.Dispose();
 			panel1.Controls.Clear();
 			// 16 rows by 16 columns of 14-pixel swatches gives 224x224, which is exactly the size
 			// of panel1.
@@ -104,7 +107,9 @@ namespace ImageViewer
 		private void PaletteControlLeave(object sender, EventArgs e)
 		{
 			panel1.Visible = false;
-			// Swatches are discarded on leave and rebuilt by Reload on the next Enter.
+			// Swatches are disposed on leave and rebuilt by Reload on the next Enter.
+			foreach (Control swatch in panel1.Controls.Cast<Control>().ToArray())
+				swatch.Dispose();
 			panel1.Controls.Clear();
 		}
 		

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Windows.Forms;
 using Xunit;
 
 namespace ImageViewer.Tests
@@ -147,6 +148,21 @@ namespace ImageViewer.Tests
 			var imported = new ImageControl(Source, 0, 0, new byte[] {3, 0, 2, 0, 9, 2, 0, 0, 0, 0, 0, 0}, 0, 7, -1, false);
 			imported.Import(png);
 			Assert.Equal(new byte[] {3, 0, 2, 0, 9, 2}.Concat(pixels), imported.OriginalImageData);
+		}
+	}
+	
+	public class PaletteControlTests
+	{
+		[Fact]
+		public void ReloadDisposesTheSwatchesItReplaces()
+		{
+			var control = new PaletteControl(ImageControlTests.Source, 0, 0, new byte[6]);
+			control.ColorPalette = MainForm.ParsePalette(control.Palette, null, -1);
+			control.Reload();
+			Control[] swatches = control.Controls.OfType<Panel>().Single().Controls.Cast<Control>().ToArray();
+			control.Reload();
+			Assert.Equal(2, swatches.Length);
+			Assert.All(swatches, s => Assert.True(s.IsDisposed));
 		}
 	}
 	
