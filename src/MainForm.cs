@@ -83,24 +83,24 @@ namespace ImageViewer
 			// Byte 6 of the archive holds the entry count, so an archive lists at most 255
 			// entries; the length table starts at offset 8, four bytes per entry.
 			entriesc = file[0x6];
-			List<XLDInfo> prefoundfiles = new List<XLDInfo>();
+			List<XLDInfo> foundfiles = new List<XLDInfo>();
 			// The first entry's data starts right after the length table, e.g. 3 entries put it at
 			// 8 + 3 * 4 = 20.
-			int originallytakenplace = 0x8 + (entriesc * 4);
-			List<int> list = new List<int>(entriesc);
+			int datastart = 0x8 + (entriesc * 4);
+			List<int> lengths = new List<int>(entriesc);
 			for (int i = 0; i < entriesc * 4; i += 4) {
 				int len = BitConverter.ToInt32(file, 0x8 + i);
 
-				list.Add(len);
+				lengths.Add(len);
 			}
 
-			int currentstart = originallytakenplace;
-			for (int i = 0; i < list.Count; i++) {
+			int currentstart = datastart;
+			for (int i = 0; i < lengths.Count; i++) {
 				// A length table that claims more data than the file holds stops the walk here
 				// instead of reading past the end.
-				if (list[i] > file.Length - currentstart)
+				if (lengths[i] > file.Length - currentstart)
 					break;
-				int len = list[i];
+				int len = lengths[i];
 				// Zero-length slots take no space in the data area, so the offset is not advanced
 				// and no entry is reported; the slot index is still counted.
 				if (len == 0)
@@ -109,11 +109,11 @@ namespace ImageViewer
 				Array.Copy(file, currentstart, data, 0, len);
 				// index keeps the slot position in the length table so SaveXLD can put the entry
 				// back in the same slot.
-				prefoundfiles.Add(new XLDInfo{index = i, offset = currentstart, data = data});
+				foundfiles.Add(new XLDInfo{index = i, offset = currentstart, data = data});
 				currentstart += len;
 			}
 
-			return prefoundfiles;
+			return foundfiles;
 		}
 		/// <summary>
 		/// Reads the header, palette and pixel body of an ILBM image; transparent is -1 when no
