@@ -16,7 +16,7 @@ namespace ImageViewer
 	{
 		public ResourceManager Resources = new ResourceManager("ImageViewer.Resource1", typeof(Program).Assembly);
 		public List<FileInfo> OpenFiles = new List<FileInfo>();
-		public Dictionary<FileInfo, byte> Lengths = new Dictionary<FileInfo, byte>();
+		public Dictionary<FileInfo, byte> EntryCounts = new Dictionary<FileInfo, byte>();
 		
 		public MainForm()
 		{
@@ -280,7 +280,7 @@ namespace ImageViewer
 				tableLayoutPanel1.RowStyles.Clear();
 				tableLayoutPanel1.RowCount = 1;
 				OpenFiles.Clear();
-				Lengths.Clear();
+				EntryCounts.Clear();
 				fileToolStripMenuItem.Enabled = false;
 				StatusImage = Resources.GetObject("searching");
 				int count = openFileDialog1.FileNames.Length;
@@ -314,7 +314,7 @@ namespace ImageViewer
 					if (ext == ".xld" && Encoding.ASCII.GetString(file).StartsWith("XLD0I")) {	// type unimportant, sniff
 						byte entriesc;
 						var foundfiles = ExtractXLD(file, out entriesc);
-						Lengths[filenames] = entriesc;
+						EntryCounts[filenames] = entriesc;
 						foreach (var info in foundfiles) {
 							if (info.data != null) {
 								int index = info.index;
@@ -441,14 +441,14 @@ namespace ImageViewer
 			newxldfile.AddRange(Encoding.ASCII.GetBytes("XLD0I"));
 			newxldfile.Add(0x00);
 			//x data entries
-			byte[][] datum = new byte[Lengths[src]][];
+			byte[][] entries = new byte[EntryCounts[src]][];
 			foreach (object o in tableLayoutPanel1.Controls) {
 				if (o is ImageControl) {
 					var ic = o as ImageControl;
 					if (ic.SourceFile == src) {
 						int? index = ic.index;
 						if (index != null)
-							datum[index.Value] = ic.OriginalImageData;
+							entries[index.Value] = ic.OriginalImageData;
 					}
 				}
 				else if (o is SoundControl) {
@@ -456,7 +456,7 @@ namespace ImageViewer
 					if (ic.SourceFile == src) {
 						int? index = ic.index;
 						if (index != null)
-							datum[index.Value] = ic.OriginalData;
+							entries[index.Value] = ic.OriginalData;
 					}
 				}
 				else if (o is PaletteControl) {
@@ -464,16 +464,16 @@ namespace ImageViewer
 					if (ic.SourceFile == src) {
 						int? index = ic.index;
 						if (index != null)
-							datum[index.Value] = ic.Palette;
+							entries[index.Value] = ic.Palette;
 					}
 				}
 			}
 			// The count is written as two bytes right after "XLD0I" and a zero byte, matching the
 			// offset 6 read back by ExtractXLD.
-			ushort entryc = (ushort)datum.Length;
+			ushort entryc = (ushort)entries.Length;
 			newxldfile.AddRange(BitConverter.GetBytes(entryc));
-			for (int i = 0; i < datum.Length; i++) {
-				var entry = datum[i];
+			for (int i = 0; i < entries.Length; i++) {
+				var entry = entries[i];
 				if (entry == null)
 					newxldfile.AddRange(new byte[4]);
 				else
@@ -481,8 +481,8 @@ namespace ImageViewer
 			}
 			// Data follows the table in slot order with no padding, so each offset is the sum of
 			// the lengths before it.
-			for (int i = 0; i < datum.Length; i++) {
-				var entry = datum[i];
+			for (int i = 0; i < entries.Length; i++) {
+				var entry = entries[i];
 				if (entry != null)
 					newxldfile.AddRange(entry);
 			}

@@ -35,7 +35,7 @@ namespace ImageViewer.Tests
 			Assert.Equal(new[] {image, sound, palette}, found.Select(f => f.data));
 			
 			var form = new MainForm();
-			form.Lengths[file] = count;
+			form.EntryCounts[file] = count;
 			form.AddEntry(file, 0, found[0].offset, found[0].data, 0, -1, 4, false);
 			form.AddSoundEntry(file, 1, found[1].offset, found[1].data, ContentType.RawPCMSound);
 			form.AddPaletteEntry(file, 3, found[2].offset, found[2].data);
