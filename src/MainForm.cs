@@ -289,7 +289,7 @@ namespace ImageViewer
 					int width = 64;
 					byte palette = 0;
 					var type = ContentType.None;
-					FileInfo filenames = new FileInfo(filename);
+					FileInfo fileinfo = new FileInfo(filename);
 					string name = Path.GetFileName(filename);
 					string ext = Path.GetExtension(filename).ToLower();
 					// With several files, or with an XLD archive, the user picks the content type,
@@ -314,45 +314,45 @@ namespace ImageViewer
 					if (ext == ".xld" && Encoding.ASCII.GetString(file).StartsWith("XLD0I")) {	// type unimportant, sniff
 						byte entriesc;
 						var foundfiles = ExtractXLD(file, out entriesc);
-						EntryCounts[filenames] = entriesc;
+						EntryCounts[fileinfo] = entriesc;
 						foreach (var info in foundfiles) {
 							if (info.data != null) {
 								int index = info.index;
 								int offset = info.offset;
 								byte[] entry = info.data;
 								if (type == ContentType.ILBMImage && Encoding.ASCII.GetString(entry).StartsWith("FORM")) {
-									AddEntry(filenames, index, offset, entry, 0, -1, -1, true);
+									AddEntry(fileinfo, index, offset, entry, 0, -1, -1, true);
 								}
 								else if (type == ContentType.HeaderImage && HasHeader(entry)) {
-									AddEntry(filenames, index, offset, entry, palette, -1, -1, false);
+									AddEntry(fileinfo, index, offset, entry, palette, -1, -1, false);
 								}
 								else if (type == ContentType.RawPCMSound) {
-									AddSoundEntry(filenames, index, offset, entry, type);
+									AddSoundEntry(fileinfo, index, offset, entry, type);
 								}
 								else if (type == ContentType.Palette && entry.Length % 3 == 0) {
-									AddPaletteEntry(filenames, index, offset, entry);
+									AddPaletteEntry(fileinfo, index, offset, entry);
 								}
 								else {
-									AddEntry(filenames, index, offset, entry, palette, -1, width, false);
+									AddEntry(fileinfo, index, offset, entry, palette, -1, width, false);
 								}
 							}
 						}
-						OpenFiles.Add(filenames);
+						OpenFiles.Add(fileinfo);
 					}
 					else if (type == ContentType.ILBMImage || (count == 1 && ext == ".iff" && Encoding.ASCII.GetString(file).StartsWith("FORM"))) {
-						AddEntry(filenames, null, 0, file, 0, -1, -1, true);
+						AddEntry(fileinfo, null, 0, file, 0, -1, -1, true);
 					}
 					else if (type == ContentType.HeaderImage && HasHeader(file)) {
-						AddEntry(filenames, null, 0, file, palette, -1, -1, false);
+						AddEntry(fileinfo, null, 0, file, palette, -1, -1, false);
 					}
 					else if (type == ContentType.RawPCMSound || (count == 1 && ext == ".pcm")) {
-						AddSoundEntry(filenames, null, 0, file, type);
+						AddSoundEntry(fileinfo, null, 0, file, type);
 					}
 					else if ((type == ContentType.Palette || (count == 1 && ext == ".pal")) && (file.Length - 1) % 3 != 0) {
-						AddPaletteEntry(filenames, null, 0, file);
+						AddPaletteEntry(fileinfo, null, 0, file);
 					}
 					else {
-						AddEntry(filenames, null, 0, file, palette, -1, width, false);
+						AddEntry(fileinfo, null, 0, file, palette, -1, width, false);
 					}
 					// Keeps the window responsive between files because reading and decoding run
 					// on the UI thread.
@@ -380,26 +380,26 @@ namespace ImageViewer
 		
 		public void AddSoundEntry(FileInfo file, int? index, int offset, byte[] entry, ContentType type)
 		{
-			SoundControl ic = new SoundControl(file, index, offset, entry, type);
-			ic.Margin = Padding.Empty;
-			ic.Dock = DockStyle.Fill;
-			int height = ic.MinimumSize.Height;
+			SoundControl sc = new SoundControl(file, index, offset, entry, type);
+			sc.Margin = Padding.Empty;
+			sc.Dock = DockStyle.Fill;
+			int height = sc.MinimumSize.Height;
 			int row = tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, height));
-			ic.Tag = row;
+			sc.Tag = row;
 			tableLayoutPanel1.RowCount = tableLayoutPanel1.RowStyles.Count;
-			tableLayoutPanel1.Controls.Add(ic, 0, row);
+			tableLayoutPanel1.Controls.Add(sc, 0, row);
 		}
 		
 		public void AddPaletteEntry(FileInfo file, int? index, int offset, byte[] entry)
 		{
-			PaletteControl ic = new PaletteControl(file, index, offset, entry);
-			ic.Margin = Padding.Empty;
-			ic.Dock = DockStyle.Fill;
-			int height = ic.MinimumSize.Height;
+			PaletteControl pc = new PaletteControl(file, index, offset, entry);
+			pc.Margin = Padding.Empty;
+			pc.Dock = DockStyle.Fill;
+			int height = pc.MinimumSize.Height;
 			int row = tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Absolute, height));
-			ic.Tag = row;
+			pc.Tag = row;
 			tableLayoutPanel1.RowCount = tableLayoutPanel1.RowStyles.Count;
-			tableLayoutPanel1.Controls.Add(ic, 0, row);
+			tableLayoutPanel1.Controls.Add(pc, 0, row);
 		}
 
 		void ExitToolStripMenuItemClick(object sender, EventArgs e)
@@ -452,19 +452,19 @@ namespace ImageViewer
 					}
 				}
 				else if (o is SoundControl) {
-					var ic = o as SoundControl;
-					if (ic.SourceFile == src) {
-						int? index = ic.index;
+					var sc = o as SoundControl;
+					if (sc.SourceFile == src) {
+						int? index = sc.index;
 						if (index != null)
-							entries[index.Value] = ic.OriginalData;
+							entries[index.Value] = sc.OriginalData;
 					}
 				}
 				else if (o is PaletteControl) {
-					var ic = o as PaletteControl;
-					if (ic.SourceFile == src) {
-						int? index = ic.index;
+					var pc = o as PaletteControl;
+					if (pc.SourceFile == src) {
+						int? index = pc.index;
 						if (index != null)
-							entries[index.Value] = ic.Palette;
+							entries[index.Value] = pc.Palette;
 					}
 				}
 			}
@@ -525,21 +525,21 @@ namespace ImageViewer
 						File.WriteAllBytes(finalfilename, ic.OriginalImageData);
 				}
 				else if (c is SoundControl) {
-					var ic = c as SoundControl;
-					string filename = ic.SourceFile.Name;
-					string finalfilename = String.Format(nfilenamemask, ic.index, filename, Path.GetFileNameWithoutExtension(filename), ".wav");
+					var sc = c as SoundControl;
+					string filename = sc.SourceFile.Name;
+					string finalfilename = String.Format(nfilenamemask, sc.index, filename, Path.GetFileNameWithoutExtension(filename), ".wav");
 					// Only a .wav result gets the WAV data; any other extension writes the raw
 					// sound bytes.
 					if (Path.GetExtension(finalfilename).ToLower() == ".wav")
-						File.WriteAllBytes(finalfilename, ic.WavData);
+						File.WriteAllBytes(finalfilename, sc.WavData);
 					else
-						File.WriteAllBytes(finalfilename, ic.OriginalData);
+						File.WriteAllBytes(finalfilename, sc.OriginalData);
 				}
 				else if (c is PaletteControl) {
-					var ic = c as PaletteControl;
-					string filename = ic.SourceFile.Name;
-					string finalfilename = String.Format(nfilenamemask, ic.index, filename, Path.GetFileNameWithoutExtension(filename), ".pal");
-					File.WriteAllBytes(finalfilename, ic.Palette);
+					var pc = c as PaletteControl;
+					string filename = pc.SourceFile.Name;
+					string finalfilename = String.Format(nfilenamemask, pc.index, filename, Path.GetFileNameWithoutExtension(filename), ".pal");
+					File.WriteAllBytes(finalfilename, pc.Palette);
 				}
 				Application.DoEvents();
 			}
