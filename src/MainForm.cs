@@ -142,7 +142,7 @@ namespace ImageViewer
 			if (compression == 1)
 				image = Decompress(image);
 			if (masking == 2)
-				transparent = Convert.ToInt32(tid);
+				transparent = tid;
 			else
 				transparent = -1; // won't show
 			return image;
@@ -155,7 +155,7 @@ namespace ImageViewer
 		public static byte[] GetProperty(byte[] bytes, string name)
 		{
 			for (int i = 0; i < bytes.Length - name.Length; i++) {
-				if (System.Text.Encoding.ASCII.GetString(bytes, i, name.Length) == name) {
+				if (Encoding.ASCII.GetString(bytes, i, name.Length) == name) {
 					// name was found at position i in the array
 					uint length = BitConverter.ToUInt32(bytes, i + name.Length);
 					byte[] blength = BitConverter.GetBytes(length);
@@ -216,9 +216,9 @@ namespace ImageViewer
 		}
 		
 		/// <summary>
-		/// Builds one colour per RGB triple; the colours of palhed are appended after those of pal.
+		/// Builds one colour per RGB triple; the colours of palup are appended after those of pal.
 		/// </summary>
-		public static List<Color> ParsePalette(byte[] pal, byte[] palhed, int tid)
+		public static List<Color> ParsePalette(byte[] pal, byte[] palup, int tid)
 		{
 			List<Color> palette = new List<Color>(256);
 			for (int i = 0; i < pal.Length; i += 3) {
@@ -233,11 +233,11 @@ namespace ImageViewer
 				Color c = Color.FromArgb(r, g, b);
 				palette.Add(c);
 			}
-			if (palhed != null) {
-				for (int i = 0; i < palhed.Length; i += 3) {
-					byte r = palhed[i];
-					byte g = palhed[i + 1];
-					byte b = palhed[i + 2];
+			if (palup != null) {
+				for (int i = 0; i < palup.Length; i += 3) {
+					byte r = palup[i];
+					byte g = palup[i + 1];
+					byte b = palup[i + 2];
 					Color c = Color.FromArgb(r, g, b);
 					palette.Add(c);
 				}
