@@ -82,21 +82,21 @@ namespace ImageViewer
 					int cindex = i * 16 + x;
 					// A palette with fewer than 256 colours leaves the remaining cells empty.
 					if (cindex < ColorPalette.Count) {
-						var color = new Panel();
-						color.Size = new Size(14, 14);
-						color.Location = new Point(x * 14, i * 14);
-						color.BackColor = ColorPalette[cindex];
+						var swatch = new Panel();
+						swatch.Size = new Size(14, 14);
+						swatch.Location = new Point(x * 14, i * 14);
+						swatch.BackColor = ColorPalette[cindex];
 						// cindex is declared inside the loop, so each handler captures its own
 						// swatch index.
-						color.Click += delegate (object c, EventArgs e) {
+						swatch.Click += delegate (object c, EventArgs e) {
 							colorDialog1.Color = ColorPalette[cindex];
 							if (colorDialog1.ShowDialog() == DialogResult.OK) {
-								color.BackColor = colorDialog1.Color;
+								swatch.BackColor = colorDialog1.Color;
 								ColorPalette[cindex] = colorDialog1.Color;
 								SetColor(Palette, cindex * 3, colorDialog1.Color);
 							}
 						};
-						panel1.Controls.Add(color);
+						panel1.Controls.Add(swatch);
 						// Keeps the UI responsive while up to 256 panels are added.
 						Application.DoEvents();
 					}
