@@ -348,7 +348,7 @@ namespace ImageViewer
 					else if (type == ContentType.RawPCMSound || (count == 1 && ext == ".pcm")) {
 						AddSoundEntry(fileinfo, null, 0, file, type);
 					}
-					else if ((type == ContentType.Palette || (count == 1 && ext == ".pal")) && (file.Length - 1) % 3 != 0) {
+					else if ((type == ContentType.Palette || (count == 1 && ext == ".pal")) && file.Length % 3 == 0) {
 						AddPaletteEntry(fileinfo, null, 0, file);
 					}
 					else {
